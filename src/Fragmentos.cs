@@ -22,6 +22,7 @@ public class Fragmentos : MonoBehaviour {
 		if (collision.transform.tag == "Prateleira") {
 			GameObject pontuacao;
 			pontuacao = Instantiate(Pontuacao, transform.localPosition, new Quaternion(0,0,0,0)) as GameObject;
+			GameScript.pontuacao++;
 			Destroy(gameObject);
 
 		}
