@@ -83,10 +83,6 @@ int pontos = 0, fimDeJogo = 1, quadro = 0;
 for (; quadro < 5000 && (GameScript.GameOver == 1 || painel.transform.position.y > 1.34f); quadro++) {
 	var antes = bolas.Select (b => (b.x, b.y, b.velocidade)).ToList ();
 	Engine.Step (0.02f);
-	if (quadro == 10) {
-		bolas[0].OnMouseDown ();
-		Console.WriteLine ($"Toque na Bola0 em movimento: y {bolas[0].y}, velocidade {bolas[0].velocidade}");
-	}
 	for (int i = 0; i < bolas.Count; i++) {
 		Bola b = bolas[i];
 		Vector3 p = b.transform.position;
