@@ -10,7 +10,6 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test builds its scene through the stand-in, as the example does, and runs its frames.
 public class Testes {
 
 	public Testes () {
