@@ -83,14 +83,14 @@ public class Bola : MonoBehaviour {
 	void CorrigirRotacao() {
 		if (x == 1) {
 			if (y == 1)
-				this.transform.rotation = new Quaternion (0, 0, -35, 90);
+				this.transform.rotation = Quaternion.Euler (0, 0, -35);
 			else
-						this.transform.rotation = new Quaternion (0, 0, -145, 90);
+						this.transform.rotation = Quaternion.Euler (0, 0, -145);
 			}else
 				if (y == 1) {
-					this.transform.rotation = new Quaternion (0, 0, 45, 90);
+					this.transform.rotation = Quaternion.Euler (0, 0, 45);
 				} else
-						this.transform.rotation = new Quaternion (0, 0, 215, 90);
+						this.transform.rotation = Quaternion.Euler (0, 0, 215);
 
 
 

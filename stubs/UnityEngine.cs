@@ -171,6 +171,12 @@ namespace UnityEngine {
 			this.z = z;
 			this.w = w;
 		}
+
+		// Degrees about z, then x, then y.
+		public static Quaternion Euler (float x, float y, float z) {
+			float r = MathF.PI / 360, cx = MathF.Cos (x * r), sx = MathF.Sin (x * r), cy = MathF.Cos (y * r), sy = MathF.Sin (y * r), cz = MathF.Cos (z * r), sz = MathF.Sin (z * r);
+			return new Quaternion (cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz, cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
+		}
 	}
 
 	public struct Color {

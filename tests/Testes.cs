@@ -135,6 +135,7 @@ public class Testes {
 		b.velocidade = 50;
 		Passo ();
 		Assert.True (b.GetComponent<Animator> ().GetBool ("Fogo"));
+		Assert.Equal (0.954f, b.transform.rotation.z, 3);
 		b.transform.localPosition = new Vector3 (0, -716, 0);
 		Passo ();
 		Passo ();
