@@ -103,7 +103,7 @@ public class Bola : MonoBehaviour {
 			float difX = outraBola.transform.position.x - base.transform.position.x;
 			float inclinacao = difY / difX;
 			Debug.Log(Mathf.Atan(inclinacao) * 180 / 3.141592653589793);
-			if (inclinacao > 19 || inclinacao < 20)
+			if (inclinacao > 19 && inclinacao < 20)
 			{
 				if(x < 0){
 					if(y > 0)
