@@ -20,8 +20,7 @@ public class Fragmentos : MonoBehaviour {
 	public void OnTriggerEnter2D(Collider2D collision) {
 		// A fragment reaching the shelf is replaced by a score prefab.
 		if (collision.transform.tag == "Prateleira") {
-			GameObject pontuacao;
-			pontuacao = Instantiate(Pontuacao, transform.localPosition, new Quaternion(0,0,0,0)) as GameObject;
+			Instantiate(Pontuacao, transform.localPosition, new Quaternion(0,0,0,0));
 			GameScript.pontuacao++;
 			Destroy(gameObject);
 
@@ -31,10 +30,8 @@ public class Fragmentos : MonoBehaviour {
 
 	public void TransformObjectScale() {
 		float porcentagem = 0.39f;
-		float x1 = Screen.width;
-		float y1 = Screen.height;
 		
 		// Width is 0.39 × the aspect ratio. For example, 1080×1920 gives about 0.219.
-		transform.localScale = new Vector3 (porcentagem * x1 / y1, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3 (porcentagem * Screen.width / Screen.height, transform.localScale.y, transform.localScale.z);
 	}
 }
