@@ -99,10 +99,10 @@ public class Bola : MonoBehaviour {
 	public void OnCollisionEnter2D9(Collision2D collision) {
 		if (collision.gameObject.tag == "bola") {
 			Bola outraBola = collision.gameObject.GetComponent<Bola>();
-			float difY = outraBola.transform.position.y - base.transform.position.y;
-			float difX = outraBola.transform.position.x - base.transform.position.x;
+			float difY = outraBola.transform.position.y - transform.position.y;
+			float difX = outraBola.transform.position.x - transform.position.x;
 			float inclinacao = difY / difX;
-			Debug.Log(Mathf.Atan(inclinacao) * 180 / 3.141592653589793);
+			Debug.Log(Mathf.Atan(inclinacao) * 180 / System.Math.PI);
 			if (inclinacao > 19 && inclinacao < 20)
 			{
 				if(x < 0){
