@@ -118,19 +118,19 @@ public class Bola : MonoBehaviour {
 
 	private void TrataObstaculo(Collider2D col) {
 		
-		Obstaculo oba = col.GetComponent<Obstaculo> ();
-		oba.vida = oba.vida - forca;
+		Obstaculo obstaculo = col.GetComponent<Obstaculo> ();
+		obstaculo.vida = obstaculo.vida - forca;
 
 		velocidade = velocidade + 2.5f;
 
 		// A hit that leaves exactly 0 life does not break the obstacle. For example, life 20 with
 		// force 10 breaks on the third hit.
-		if (oba.vida <= -1) {
-			oba.GeraFragmentos();
+		if (obstaculo.vida <= -1) {
+			obstaculo.GeraFragmentos();
 			// Removes the obstacle from the shared list before destroying it, so the list never
 			// holds a destroyed object.
-			GameScript.obstaculos.Remove(oba.gameObject);
-			Destroy (oba.gameObject);
+			GameScript.obstaculos.Remove(obstaculo.gameObject);
+			Destroy (obstaculo.gameObject);
 		}
 
 	}
@@ -138,8 +138,8 @@ public class Bola : MonoBehaviour {
 
 	public void OnTriggerEnter2D(Collider2D collision) {
 		if (collision.tag == "obstaculo") {
-			Obstaculo oba = collision.GetComponent<Obstaculo> ();
-			oba.vida = oba.vida - forca;
+			Obstaculo obstaculo = collision.GetComponent<Obstaculo> ();
+			obstaculo.vida = obstaculo.vida - forca;
 
 			// Each hit adds 0.5 speed and 0.025 force; force starts at 10.
 			velocidade = velocidade + 0.5f;
@@ -148,12 +148,12 @@ public class Bola : MonoBehaviour {
 			float diferencaPosicao;
 			// A ball within 3 units of the obstacle's centre on x flips vertically; otherwise it
 			// flips horizontally.
-			diferencaPosicao = oba.transform.position.x - transform.position.x;
+			diferencaPosicao = obstaculo.transform.position.x - transform.position.x;
 
-			if (oba.vida <= -1) {
-				oba.GeraFragmentos();
-				GameScript.obstaculos.Remove(oba.gameObject);
-				Destroy (oba.gameObject);
+			if (obstaculo.vida <= -1) {
+				obstaculo.GeraFragmentos();
+				GameScript.obstaculos.Remove(obstaculo.gameObject);
+				Destroy (obstaculo.gameObject);
 			}else {
             // In fire mode the ball bounces only off obstacles that survive, so it passes through
             // the ones it breaks.
@@ -166,7 +166,7 @@ public class Bola : MonoBehaviour {
 				}
 			}
 			
-			oba.MudaImagem();
+			obstaculo.MudaImagem();
 			
 				
 			}
@@ -182,10 +182,10 @@ public class Bola : MonoBehaviour {
 
 		}
 		if (collision.tag == "Bola") {
-			Bola bA = collision.GetComponent<Bola>();
+			Bola outraBola = collision.GetComponent<Bola>();
 			
-			if(bA.y < 0)
-				bA.x *= -1;
+			if(outraBola.y < 0)
+				outraBola.x *= -1;
 
 			Debug.Log(collision.gameObject.name);
 		}
