@@ -18,7 +18,7 @@ public class Obstaculo : MonoBehaviour {
 		// Looked up by name, because gelo and pedra share 20.
 		int quantidade = (int) Enum.Parse<GameConst.Fragmentos> (material.ToString ());
 		for (int i = 0; i < quantidade; i++) {
-			GameObject novo = Instantiate (fragmento, transform.position, transform.rotation) as GameObject;
+			GameObject novo = Instantiate (fragmento, transform.position, transform.rotation);
 			novo.GetComponent<Fragmentos> ().TransformObjectScale ();
 		}
 	}

@@ -38,15 +38,15 @@ namespace UnityEngine {
 		}
 
 		// Clones a GameObject, with a copy of each of its components, into the scene.
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject modelo = (GameObject) original;
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
+			GameObject modelo = original as GameObject;
 			GameObject copia = new GameObject (modelo.name + "(Clone)") { tag = modelo.tag };
 			copia.transform.localScale = modelo.transform.localScale;
 			copia.transform.position = position;
 			copia.transform.rotation = rotation;
 			foreach (Component c in modelo.componentes)
 				copia.Adiciona ((Component) c.MemberwiseClone ());
-			return copia;
+			return copia as T;
 		}
 	}
 
