@@ -200,8 +200,8 @@ public class Testes {
 		Obstaculo m = Cena ();
 		Passo ();
 		GameObject prateleira = new GameObject ("Prateleira") { tag = "Prateleira" };
-		GameObject f = (GameObject) UnityEngine.Object.Instantiate (m.fragmento, new Vector3 (2, -6, 0), new Quaternion ());
-		GameObject caindo = (GameObject) UnityEngine.Object.Instantiate (m.fragmento, new Vector3 (2, -9.6f, 0), new Quaternion ());
+		GameObject f = UnityEngine.Object.Instantiate (m.fragmento, new Vector3 (2, -6, 0), new Quaternion ());
+		GameObject caindo = UnityEngine.Object.Instantiate (m.fragmento, new Vector3 (2, -9.6f, 0), new Quaternion ());
 		f.GetComponent<Fragmentos> ().OnTriggerEnter2D (prateleira.AddComponent<Collider2D> ());
 		Passo ();
 		Assert.Equal (1, GameScript.pontuacao);
